@@ -90,6 +90,7 @@ public static class Program
             object[] args = p.Length == 0 ? null
                 : p[0].ParameterType == typeof(string) ? new object[] { arg }
                 : new object[] { GameObject.Find(arg)?.GetComponents<Component>().FirstOrDefault(c => p[0].ParameterType.IsInstanceOfType(c)) };
+            if (p.Length > 0 && p[0].ParameterType != typeof(string) && args[0] == null) { Console.WriteLine("no active object " + arg + " with a " + p[0].ParameterType.Name); return; }
             Engine.Invoke(script, m, args);
         }
         if (!found) Console.WriteLine(path + " has no method " + method);

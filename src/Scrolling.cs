@@ -53,9 +53,9 @@ public class Scrolling : MonoBehaviour {
 		// Clamping to [-6, 6] keeps the slot index computed below inside the child range.
 		transform.position = new Vector3(Mathf.Clamp(transform.position.x, -6.0f, 6.0f), transform.position.y, 0.0f);
 
-		// Maps x to a 1-based slot counted from the right, e.g. x = 6 gives 9 - 8 = 1, so children
-		// 0..8 are expected.
-		int index = 9 - Mathf.FloorToInt((transform.localPosition.x+6.0f)/1.5f);
+		// Maps x to the nearest 1-based slot counted from the right, e.g. x = 6 gives 9 - 8 = 1, so
+		// children 0..8 are expected.
+		int index = 9 - Mathf.RoundToInt((transform.localPosition.x+6.0f)/1.5f);
 
 		// Runs only when the slot changes, so the snap sound and scale swap fire once per change.
 		if(parinktas != "char"+(index-1)){

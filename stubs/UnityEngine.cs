@@ -160,7 +160,7 @@ namespace UnityEngine
         public static GameObject[] FindGameObjectsWithTag(string tag) =>
             Engine.AllActive().Where(g => g.tag == tag).ToArray();
 
-        /// <summary>An active object by name, or by a path of names such as "GameOver/Retry".</summary>
+        /// <summary>An active object by name, or by the end of its path, such as "GameOver/Retry".</summary>
         public static GameObject Find(string name)
         {
             var parts = name.Split('/');
@@ -169,7 +169,7 @@ namespace UnityEngine
                 var t = g.transform;
                 for (int i = parts.Length - 1; i >= 0; i--, t = t.parent)
                     if (t is null || t.name != parts[i]) return false;
-                return parts.Length == 1 || t is null;
+                return true;
             });
         }
     }

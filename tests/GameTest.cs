@@ -17,11 +17,16 @@ public abstract class GameTest : IDisposable
 
     protected GameTest()
     {
+        NewInstall();
+        Console.SetOut(output);
+    }
+
+    protected static void NewInstall()
+    {
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString());
         GoogleIAB.paidProducts.Clear();
         Batch.UnlockModule.restorable.Clear();
         UnityEngine.Random.InitState(1);
-        Console.SetOut(output);
     }
 
     public void Dispose() => Console.SetOut(console);
