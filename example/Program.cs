@@ -109,9 +109,9 @@ public static class Program
             parts.Add("at " + (t is RectTransform r ? r.anchoredPosition.ToString() : t.position.ToString()));
             if (t.localScale.x != 1) parts.Add("scale " + t.localScale.x.ToString("0.##"));
             var sr = go.GetComponent<SpriteRenderer>();
-            if (sr != null) parts.Add(sr.enabled ? "sprite " + sr.sprite + Tint(sr.color) : "hidden");
+            if (sr != null) parts.Add(sr.enabled ? ("sprite " + sr.sprite + Tint(sr.color)).Trim() : "hidden");
             var img = go.GetComponent<Image>();
-            if (img != null) parts.Add(img.enabled ? "image " + img.sprite + Tint(img.color) : "image off");
+            if (img != null) parts.Add(img.enabled ? ("image " + img.sprite + Tint(img.color)).Trim() : "image off");
             if (go.GetComponent<Button>()?.interactable == false) parts.Add("not interactable");
             var text = go.GetComponent<Text>();
             if (text != null) parts.Add("\"" + text.text + "\"");

@@ -199,7 +199,7 @@ namespace UnityEngine
     {
         public float speed = 1f;
         public string state { get; private set; }
-        public readonly HashSet<string> triggers = new HashSet<string>();
+        readonly HashSet<string> triggers = new HashSet<string>();
         public void Play(string stateName, int layer, float normalizedTime) => state = stateName;
         public void SetTrigger(string name) => triggers.Add(name);
         public void ResetTrigger(string name) => triggers.Remove(name);

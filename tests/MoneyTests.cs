@@ -65,10 +65,13 @@ public class MoneyTests : GameTest
         Assert.Equal(new Vector2(-111, -201), Get<RectTransform>("GameOver/FreeCoins").anchoredPosition);
         Assert.Equal(new Vector2(110, -201), Get<RectTransform>("GameOver/Spin").anchoredPosition);
         HZInterstitialAd.fetch();
-        Do("send FreeCoins showReward", "send GameOver/Back back", "send Shop shop");
-        Assert.False(HZIncentivizedAd.isAvailable() && Get<Button>("ShopWindow/FreeCoins").interactable);
+        Do("send FreeCoins showReward", "send Retry retry", "send StartButton startGame", "frames 300", "send char0 gameOverAppear");
+        Assert.False(Get<Image>("GameOver/FreeCoins").enabled);
+        HZIncentivizedAd.show();
+        Do("send GameOver/Back back", "send Shop shop");
+        Assert.False(Get<Button>("ShopWindow/FreeCoins").interactable);
         Do("send ShopWindow/FreeCoins showReward");
-        Assert.Equal(65, PlayerPrefs.GetInt("coins"));
+        Assert.Equal(70, PlayerPrefs.GetInt("coins"));
         Do("send ShopWindow/Back back", "send Shop shop");
         Assert.True(Get<Button>("ShopWindow/FreeCoins").interactable);
     }

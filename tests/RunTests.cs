@@ -22,6 +22,14 @@ public class RunTests : GameTest
         foreach (var s in Lanes.squirrels_right) s.transform.position = new Vector2(2.319f, -100);
     }
 
+    /// <summary>Puts a runner of the lane being climbed at the koala's height plus dy.</summary>
+    static GameObject RunnerAtKoala(int index, float dy = 0)
+    {
+        var s = Lanes.squirrels_right[index];
+        s.transform.position = Find("Koala").transform.position + new Vector3(0.15f, dy);
+        return s;
+    }
+
     [Fact]
     public void StartUpAssignsSoundsStartsServicesScalesAndRestoresOncePerInstall()
     {
@@ -157,9 +165,7 @@ public class RunTests : GameTest
         {
             StartRun();
             ClearLanes();
-            var s = Lanes.squirrels_right[0];
-            s.transform.position = Find("Koala").transform.position + new Vector3(0.15f, offset);
-            s.GetComponent<SpriteRenderer>().enabled = visible;
+            RunnerAtKoala(0, offset).GetComponent<SpriteRenderer>().enabled = visible;
             Do("frames 1");
             Assert.Equal(hits, !Koala.enabled);
         }
@@ -171,8 +177,7 @@ public class RunTests : GameTest
         StartRun(("lives", 1));
         Assert.True(Shown("Coins/Heart"));
         ClearLanes();
-        var s = Lanes.squirrels_right[0];
-        s.transform.position = Find("Koala").transform.position;
+        var s = RunnerAtKoala(0);
         Do("frames 1");
         Assert.True(Koala.enabled);
         Assert.False(s.GetComponent<SpriteRenderer>().enabled);
@@ -180,8 +185,7 @@ public class RunTests : GameTest
         Assert.NotNull(GameObject.FindGameObjectWithTag("heart"));
         Assert.False(Shown("Coins/Heart"));
 
-        var next = Lanes.squirrels_right[1];
-        next.transform.position = Find("Koala").transform.position;
+        RunnerAtKoala(1);
         Do("frames 1");
         Assert.False(Koala.enabled);
         Assert.Null(GameObject.FindGameObjectWithTag("heart"));
@@ -239,8 +243,7 @@ public class RunTests : GameTest
         Start(("consent", 1));
         Do("send Play playGame", "send StartButton startGame", "frames 30");
         ClearLanes();
-        var s = Lanes.squirrels_right[0];
-        s.transform.position = Find("Koala").transform.position;
+        var s = RunnerAtKoala(0);
         Do("frames 1");
         Assert.True(Koala.enabled);
         Assert.False(s.GetComponent<SpriteRenderer>().enabled);
