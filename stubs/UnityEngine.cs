@@ -19,18 +19,16 @@ namespace UnityEngine
         internal bool destroyed;
         static readonly List<Object> toDestroy = new List<Object>();
 
-        /// <summary>Takes effect at the end of the frame; the object then compares equal to null.</summary>
+        /// <summary>Destroys a game object at the end of the frame; it then compares equal to null.</summary>
         public static void Destroy(Object obj) { if (!(obj is null)) toDestroy.Add(obj); }
 
         internal static void DestroyPending()
         {
             var list = toDestroy.ToArray();
             toDestroy.Clear();
-            foreach (var obj in list)
+            foreach (var go in list.OfType<GameObject>())
             {
-                var go = obj as GameObject ?? (obj as Component)?.gameObject;
                 if (go == null) continue;
-                if (obj is Component c && !(obj is Transform)) { go.components.Remove(c); c.destroyed = true; Engine.Refresh(c); continue; }
                 go.destroyed = true;
                 Engine.Refresh(go);
                 if (go.transform.parent is null) Engine.roots.Remove(go); else go.transform.parent.children.Remove(go.transform);
