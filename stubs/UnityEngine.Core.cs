@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's value types, device and service classes (UnityEngine): math, time,
-// input, screen, camera, saved prefs, application, audio, sprites, animators and the Android bridge.
+// input, screen, camera, saved prefs, application, audio, sprites, animators, the Android bridge, and
+// UnityEngine.UI's Image, Text and Button.
 // A plain replacement with the members that the scripts call; what a device would show or play is
 // printed to standard output instead.
 using System;
@@ -48,15 +49,14 @@ namespace UnityEngine
 
     public struct Bounds
     {
-        public Vector3 center, extents;
-        public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size * 0.5f; }
+        public Vector3 extents;
+        public Bounds(Vector3 center, Vector3 size) { extents = size * 0.5f; }
     }
 
     public static class Mathf
     {
         public static float Abs(float f) => Math.Abs(f);
         public static float Clamp(float value, float min, float max) => Math.Clamp(value, min, max);
-        public static int FloorToInt(float f) => (int)Math.Floor(f);
         public static int RoundToInt(float f) => (int)Math.Round(f, MidpointRounding.ToEven);
         public static float Lerp(float a, float b, float t) => a + (b - a) * Math.Clamp(t, 0f, 1f);
         public static int Max(int a, int b) => Math.Max(a, b);
@@ -69,7 +69,7 @@ namespace UnityEngine
     {
         static System.Random rng = new System.Random();
         public static void InitState(int seed) => rng = new System.Random(seed);
-        /// <summary>Both ends included.</summary>
+        /// <summary>The max is excluded.</summary>
         public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
         /// <summary>The max is excluded.</summary>
         public static int Range(int min, int max) => max > min ? rng.Next(min, max) : min;
@@ -142,7 +142,7 @@ namespace UnityEngine
             }
         }
 
-        public static int GetInt(string key, int defaultValue = 0) => Prefs.TryGetValue(key, out var v) ? v : defaultValue;
+        public static int GetInt(string key) => Prefs.TryGetValue(key, out var v) ? v : 0;
         public static void SetInt(string key, int value) => Prefs[key] = value;
         public static void Save()
         {
@@ -211,7 +211,6 @@ namespace UnityEngine
     {
         static int count;
         readonly string id;
-        AndroidJavaObject(string id, bool named) { this.id = id; }
         public AndroidJavaObject(string className, params object[] args)
         {
             id = className + "#" + ++count;
@@ -226,7 +225,7 @@ namespace UnityEngine
             return text;
         }
         static T Answer<T>(string text) =>
-            typeof(T) == typeof(string) ? (T)(object)text : typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(text, true) : default;
+            typeof(T) == typeof(string) ? (T)(object)text : typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(text) : default;
 
         public void Call(string methodName, params object[] args) => Log(id + "." + methodName, args);
         public T Call<T>(string methodName, params object[] args) => Answer<T>(Log(id + "." + methodName, args));

@@ -75,7 +75,7 @@ namespace UnityEngine
             for (var t = from.GetType(); t != typeof(Component) && t != typeof(Transform); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!(f.IsPublic && !f.IsNotSerialized) && f.GetCustomAttribute<SerializeField>() == null) continue;
+                    if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
                     var v = f.GetValue(from);
                     if (v is IList list && v.GetType().IsGenericType)
                     {
@@ -177,7 +177,6 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
-        public string tag => gameObject.tag;
         internal bool awoken, running, started;
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
@@ -211,7 +210,7 @@ namespace UnityEngine
             get => parentTransform is null ? localPosition : parentTransform.position + localPosition;
             set => localPosition = parentTransform is null ? value : value - parentTransform.position;
         }
-        public Transform parent { get => parentTransform; set => SetParent(value); }
+        public Transform parent => parentTransform;
         public void SetParent(Transform p)
         {
             parentTransform?.children.Remove(this);
