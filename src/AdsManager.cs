@@ -58,7 +58,7 @@ public class AdsManager : MonoBehaviour
         
         if (adState.Equals("hide")){
             Time.timeScale = 1;
-            if (!HZInterstitialAd.isAvailable()){
+            if (!HZIncentivizedAd.isAvailable()){
                 HZIncentivizedAd.fetch();
             }
         }
@@ -76,7 +76,7 @@ public class AdsManager : MonoBehaviour
         }
 
         if (adState.Equals("incentivized_result_complete")) {
-            if (!HZInterstitialAd.isAvailable()){
+            if (!HZIncentivizedAd.isAvailable()){
                 HZIncentivizedAd.fetch();
             }
             // Goes through the static Instance, so Awake must have run and addcoins and cns must
@@ -86,7 +86,7 @@ public class AdsManager : MonoBehaviour
         }
         
         if (adState.Equals("incentivized_result_incomplete")) {
-            if (!HZInterstitialAd.isAvailable()){
+            if (!HZIncentivizedAd.isAvailable()){
                 HZIncentivizedAd.fetch();
             }
             Time.timeScale = 1;

@@ -233,7 +233,7 @@ public class KoalaControl : MonoBehaviour {
 			if (!left) {
 				for (int i = 0; i < squirrelManager.squirrels_right.Count; i++) {
 					if (squirrelManager.squirrels_right[i].GetComponent<SpriteRenderer> ().enabled) {
-						if (squirrelManager.squirrels_right [i].transform.position.y - (jumpTime * climbSpeed) >= transform.position.y) {
+						if (squirrelManager.squirrels_right [i].transform.position.y + (jumpTime * climbSpeed) >= transform.position.y) {
 							if (squirrelManager.squirrels_right [i].transform.position.y - 0.04f <= transform.position.y + 0.341f - (jumpTime * climbSpeed)) {
 								bad = true;
 								break;
@@ -251,7 +251,7 @@ public class KoalaControl : MonoBehaviour {
 			} else {
 				for (int i = 0; i < squirrelManager.squirrels_left.Count; i++) {
 					if (squirrelManager.squirrels_left[i].GetComponent<SpriteRenderer> ().enabled) {
-						if (squirrelManager.squirrels_left [i].transform.position.y + (jumpTime * climbSpeed) >= transform.position.y) {
+						if (squirrelManager.squirrels_left [i].transform.position.y - (jumpTime * climbSpeed) >= transform.position.y) {
 							if (squirrelManager.squirrels_left [i].transform.position.y - 0.242f <= transform.position.y + 0.3f + (jumpTime * climbSpeed)) {
 								bad = true;
 								break;
@@ -274,13 +274,13 @@ public class KoalaControl : MonoBehaviour {
 				if (left) {
 					// The prompt is not shown within 0.8 of the end of the trunk the koala is
 					// climbing toward.
-					if (transform.position.y > yMin + 0.8f) {
+					if (transform.position.y < yMax - 0.8f) {
 						makeJumpTutorial ();
 						tutTimer = 0f;
 					}
 				}
 				if (!left) {
-					if (transform.position.y < yMax - 0.8f) {
+					if (transform.position.y > yMin + 0.8f) {
 						makeJumpTutorial ();
 						tutTimer = 0f;
 					}

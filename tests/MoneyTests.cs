@@ -56,8 +56,8 @@ public class MoneyTests : GameTest
         Assert.Equal(13, PlayerPrefs.GetInt("coins"));
     }
 
-    /// <summary>A video is fetched again after watching only while no interstitial is ready; the
-    /// buttons grey out or hide when none is ready.</summary>
+    /// <summary>A watched video is fetched again, even while an interstitial is ready; the buttons
+    /// hide or grey out when none is ready.</summary>
     [Fact]
     public void TheFreeCoinsButtonsFollowTheVideosAvailability()
     {
@@ -65,9 +65,12 @@ public class MoneyTests : GameTest
         Assert.Equal(new Vector2(-111, -201), Get<RectTransform>("GameOver/FreeCoins").anchoredPosition);
         Assert.Equal(new Vector2(110, -201), Get<RectTransform>("GameOver/Spin").anchoredPosition);
         HZInterstitialAd.fetch();
-        Do("send FreeCoins showReward", "send Retry retry", "send StartButton startGame", "frames 300", "send char0 gameOverAppear");
+        Do("send FreeCoins showReward", "send FreeCoins showReward");
+        Assert.Equal(70, PlayerPrefs.GetInt("coins"));
+        HeyzapAds.start("", HeyzapAds.FLAG_NO_OPTIONS);
+        Do("send Retry retry", "send StartButton startGame", "frames 300", "send char0 gameOverAppear");
         Assert.False(Get<Image>("GameOver/FreeCoins").enabled);
-        HZIncentivizedAd.show();
+        HeyzapAds.start("", HeyzapAds.FLAG_NO_OPTIONS);
         Do("send GameOver/Back back", "send Shop shop");
         Assert.False(Get<Button>("ShopWindow/FreeCoins").interactable);
         Do("send ShopWindow/FreeCoins showReward");
