@@ -70,7 +70,6 @@ public class BatchStart : MonoBehaviour
         if (!isCross)
         {
             string msg = string.Empty;
-            msg += string.Empty;
 
             msg += offer.AdditionalParameters["reward_message"];
 
@@ -80,7 +79,6 @@ public class BatchStart : MonoBehaviour
             foreach (Feature f in offer.Features)
             {
                 string feat_ref = f.Reference;
-                string feat_val = f.Value;
                 if (feat_ref == "NOADS")
                 {
                     // Same flag the restore sets; AdsManager suppresses interstitials while it is
@@ -118,7 +116,6 @@ public class BatchStart : MonoBehaviour
         foreach (Feature f in features)
         {
             string feat_ref = f.Reference;
-            string feat_val = f.Value;
             if (feat_ref == "NOADS")
             {
                 PlayerPrefs.SetInt("ads", 1);
