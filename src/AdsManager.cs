@@ -22,7 +22,7 @@ public class AdsManager : MonoBehaviour
     /// Pauses the game with timeScale 0 while an interstitial shows and restores 1 on hide; other
     /// states are ignored.
     /// </summary>
-    HZInterstitialAd.AdDisplayListener listener = new HZInterstitialAd.AdDisplayListener((string adState, string adTag) => {
+    HZInterstitialAd.AdDisplayListener interstitialListener = new HZInterstitialAd.AdDisplayListener((string adState, string adTag) => {
         if (adState.Equals("show"))
             Time.timeScale = 0;
 
@@ -52,7 +52,7 @@ public class AdsManager : MonoBehaviour
     /// Pauses during the rewarded video and restores time on hide and on an incomplete view; only a
     /// complete view grants coins.
     /// </summary>
-    HZIncentivizedAd.AdDisplayListener listener1 = new HZIncentivizedAd.AdDisplayListener((string adState, string adTag) => {
+    HZIncentivizedAd.AdDisplayListener incentivizedListener = new HZIncentivizedAd.AdDisplayListener((string adState, string adTag) => {
         if (adState.Equals("show"))
             Time.timeScale = 0;
         
@@ -94,7 +94,7 @@ public class AdsManager : MonoBehaviour
         }
     });
 
-    HZBannerAd.AdDisplayListener listener2 = new HZBannerAd.AdDisplayListener((string adState, string adTag) =>
+    HZBannerAd.AdDisplayListener bannerListener = new HZBannerAd.AdDisplayListener((string adState, string adTag) =>
     {
         if (adState == "loaded")
         {
@@ -125,9 +125,9 @@ public class AdsManager : MonoBehaviour
         string k = "YOUR_GOOGLE_PLAY_PUBLIC_KEY";
         GoogleIAB.init(k);
 
-        HZInterstitialAd.setDisplayListener(listener);
-        HZIncentivizedAd.setDisplayListener(listener1);
-        HZBannerAd.setDisplayListener(listener2);
+        HZInterstitialAd.setDisplayListener(interstitialListener);
+        HZIncentivizedAd.setDisplayListener(incentivizedListener);
+        HZBannerAd.setDisplayListener(bannerListener);
         HeyzapAds.start("YOUR_HEYZAP_PUBLISHER_ID", HeyzapAds.FLAG_NO_OPTIONS);
         // Prefetches so a rewarded video can be ready the first time it is requested.
         HZIncentivizedAd.fetch();
